@@ -1,0 +1,25 @@
+using Library;
+using DataNetModule;
+
+namespace DataNetUtil
+{
+    public class TableProfileItem
+    {
+        public static void Pull(Packet p, TableBasic t)
+        {
+            Pull(p, ModuleData.FromTable(t));
+        }
+
+        public static void Pull(Packet p, ModuleData d)
+        {
+            p["SourceTable"] = (string)d.GetField("SourceTable");
+            p["SourceGuid"] = (string)d.GetField("SourceGuid");
+
+            Packet tp = new Packet();
+            // The embedded packet is parsed on its own under root "Packet", then its fields are
+            // imported into p.
+            tp.MarkupIn((string)d.GetField("DataPacket"), "Packet");
+            p.Import(tp);
+        }
+    }
+}
