@@ -295,9 +295,12 @@ namespace DataNetUtil
 				//
 				Bitmap b = new Bitmap(wid,hgt);
 				GraphicsPath p_icon = new GraphicsPath();
-				p_icon.AddPath(AutoShape.Cancel(new Rectangle(0,0,wid,hgt)), false);
+				GraphicsPath p_cancel = AutoShape.Cancel(new Rectangle(0,0,wid,hgt));
+				p_icon.AddPath(p_cancel, false);
 				Color c_icon = Color.FromArgb(192,64,64);
 				Library.ShapeRender.Highlight(b,p_icon,c_icon);
+				p_cancel.Dispose();
+				p_icon.Dispose();
 				GridList.SetImage(1,y,b);
 			}
 			else
