@@ -31,7 +31,7 @@ namespace DataNetUtil
 			//
 		}
 
-		string IName;
+		string InitName;
 		public Library.InitFile Init;
 		private Library.Sizer TheSizer;
 		private float FontScale;
@@ -62,7 +62,7 @@ namespace DataNetUtil
 			InitializeComponent();
 
 			//
-			IName = "FormScore.Init";
+			InitName = "FormScore.Init";
 			Init = new Library.InitFile();
 
 			//
@@ -78,10 +78,10 @@ namespace DataNetUtil
 			TheSizer.Update(FontScale);
 			TheSizer.FormMin(FontScale);
 
-			Init.FileLoad(IName);
+			Init.FileLoad(InitName);
 			Init.FormLoad(this);
 			if (Init.Exists("SplitPos"))
-			{	Splitter.SplitPosition = (System.Int32)Init.GetInt32("SplitPos");
+			{	Splitter.SplitPosition = Init.GetInt32("SplitPos");
 			}
 
 			//
@@ -128,7 +128,7 @@ namespace DataNetUtil
 		{	if (e.Cancel == false)
 			{	Init.TokenSet("SplitPos",Splitter.SplitPosition);
 				Init.FormSave(this);
-				Init.FileSave(this.IName);
+				Init.FileSave(this.InitName);
 			}
 		}
 
@@ -204,7 +204,7 @@ namespace DataNetUtil
 			Bitmap b_old = (Bitmap)PictureMeter.Image;
 
 			//
-			PictureMeter.Image = (Image)ScoreUtil.MakeMeter(PictureMeter.Width,percent,this.ForeColor);
+			PictureMeter.Image = ScoreUtil.MakeMeter(PictureMeter.Width,percent,this.ForeColor);
 			PictureMeter.Update();
 
 			//
@@ -228,9 +228,6 @@ namespace DataNetUtil
 
 
 			//			
-			int n = count;
-
-			//			
 			GridList.HeadingSize = 1;
 			//			
 			GridList.FontName = GridList.Font.Name;
@@ -250,7 +247,7 @@ namespace DataNetUtil
 			GridList.YSize(1,GridList.YAuto(1));
 
 			//
-			if (n > 0)
+			if (count > 0)
 			{	//
 				GridList.FontName = GridList.Font.Name;
 				GridList.FontSize = (int)(GridList.Font.Size * 1.0f);
@@ -259,7 +256,7 @@ namespace DataNetUtil
 				GridList.FontUnder = false;
 
 				//
-				for (int k=0; k<n; k++)
+				for (int k=0; k<count; k++)
 				{	this.ShowItem(k);
 				}
 
@@ -294,12 +291,9 @@ namespace DataNetUtil
 
 				//
 				Bitmap b = new Bitmap(wid,hgt);
-				GraphicsPath p_icon = new GraphicsPath();
-				GraphicsPath p_cancel = AutoShape.Cancel(new Rectangle(0,0,wid,hgt));
-				p_icon.AddPath(p_cancel, false);
+				GraphicsPath p_icon = AutoShape.Cancel(new Rectangle(0,0,wid,hgt));
 				Color c_icon = Color.FromArgb(192,64,64);
 				Library.ShapeRender.Highlight(b,p_icon,c_icon);
-				p_cancel.Dispose();
 				p_icon.Dispose();
 				GridList.SetImage(1,y,b);
 			}
