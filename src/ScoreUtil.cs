@@ -18,39 +18,39 @@ namespace DataNetUtil
 		/// </summary>
 		public static Bitmap MakeMeter(int size, decimal percent, Color c_text)
 		{
-			int siz_top = 80;
+			int size_min = 80;
 			// The image is never smaller than 80 pixels.
-			size = Math.Max(size,siz_top);
-			// Example: size 128 gives border 3, siz1 3 and a 122-pixel dial.
-			int border = (int)(size*(decimal)2.50/100);
-			int siz1 = (int)(size*(decimal)2.50/100);
-			int siz2 = size - (border + siz1);
+			size = Math.Max(size,size_min);
+			// Example: size 128 gives border 3, blur 3 and a 122-pixel dial.
+			int border = (int)(size*2.50m/100);
+			int blur = (int)(size*2.50m/100);
+			int size_dial = size - (border + blur);
 			//
-			int x0  = siz2 / 2;
-			int y0 = siz2 / 2;
+			int x0 = size_dial / 2;
+			int y0 = size_dial / 2;
 
 
 			//
-			Bitmap bitmap_tree = new Bitmap(siz2,siz2);
-			Graphics graphics_tree = Graphics.FromImage(bitmap_tree);
-			graphics_tree.SmoothingMode = SmoothingMode.AntiAlias;
-			graphics_tree.InterpolationMode = InterpolationMode.HighQualityBilinear;
-			graphics_tree.TextRenderingHint = TextRenderingHint.AntiAlias;
+			Bitmap bitmap_dial = new Bitmap(size_dial,size_dial);
+			Graphics graphics_dial = Graphics.FromImage(bitmap_dial);
+			graphics_dial.SmoothingMode = SmoothingMode.AntiAlias;
+			graphics_dial.InterpolationMode = InterpolationMode.HighQualityBilinear;
+			graphics_dial.TextRenderingHint = TextRenderingHint.AntiAlias;
 			Brush brush_back = new SolidBrush(Color.FromArgb(96,192,255));
 			Brush brush_fill = new SolidBrush(Color.FromArgb(0,64,128));
 			Brush brush_text = new SolidBrush(c_text);
-			float icon_wid = ((float)size * (float)1.25)/100;
-			Pen pen_back = new Pen(Color.FromArgb(72,144,192),icon_wid);
-			Pen pen_fill = new Pen(Color.FromArgb(0,0,0),icon_wid);
+			float pen_wid = (size * 1.25f)/100;
+			Pen pen_back = new Pen(Color.FromArgb(72,144,192),pen_wid);
+			Pen pen_fill = new Pen(Color.FromArgb(0,0,0),pen_wid);
 
 			//
-			double r1 = siz2 / 2;
+			double r1 = size_dial / 2;
 			// Segments are ring pieces whose inner radius is 70% of the outer radius.
 			double r2 = (r1 * 70)/100;
 			// Segment i spans 150+25i to 165+25i degrees, covering 150° to 390° with 10° gaps.
 			// With y pointing down, this is an arc over the top.
 			for (int k=10, i=0; i<k; i++)
-			{	decimal p = (decimal)(i+1)*(decimal)100 / (decimal)k;
+			{	decimal p = (decimal)(i+1)*100 / k;
 
 				//
 				int a1 = 150 + (i*25);
@@ -70,17 +70,17 @@ namespace DataNetUtil
 				//
 				Brush brush = (p>percent)?(brush_fill):(brush_back);
 				Pen pen = (p>percent)?(pen_fill):(pen_back);
-				graphics_tree.FillPolygon(brush,list);
-				graphics_tree.DrawPolygon(pen,list);
+				graphics_dial.FillPolygon(brush,list);
+				graphics_dial.DrawPolygon(pen,list);
 			}
 
 			//
 			string msg = Math.Round(percent,0).ToString() + "%";
 			// Text height is 30% of the image size.
-			float blnd = (float)size * (float)30 / 100;
-			Font font = new Font("Arial Narrow",blnd,FontStyle.Bold,GraphicsUnit.Pixel);
-			Size size_text = graphics_tree.MeasureString(msg,font).ToSize();
-			graphics_tree.DrawString(msg,font,brush_text,x0-size_text.Width/2,y0-size_text.Height/2);				
+			float font_size = size * 30f / 100;
+			Font font = new Font("Arial Narrow",font_size,FontStyle.Bold,GraphicsUnit.Pixel);
+			Size size_text = graphics_dial.MeasureString(msg,font).ToSize();
+			graphics_dial.DrawString(msg,font,brush_text,x0-size_text.Width/2,y0-size_text.Height/2);				
 
 			//
 			font.Dispose();
@@ -93,15 +93,15 @@ namespace DataNetUtil
 			brush_text.Dispose();
 
 			//
-			graphics_tree.Dispose();
+			graphics_dial.Dispose();
 
 			//
 			Bitmap bitmap = new Bitmap(size,size);
 			Graphics graphics = Graphics.FromImage(bitmap);
-			graphics.DrawImage(bitmap_tree,border,border);
+			graphics.DrawImage(bitmap_dial,border,border);
 			graphics.Dispose();
 			Imaging.Shadow(bitmap);
-			for (int i=0; i<siz1; i++)
+			for (int i=0; i<blur; i++)
 			{	Imaging.OverSample(bitmap);
 			}
 
@@ -112,8 +112,8 @@ namespace DataNetUtil
 			bitmap.Dispose();
 			// The unprocessed dial is drawn at offset 0 over the processed copy, which sits at
 			// offset border.
-			graphics_final.DrawImage(bitmap_tree,0,0);
-			bitmap_tree.Dispose();
+			graphics_final.DrawImage(bitmap_dial,0,0);
+			bitmap_dial.Dispose();
 			graphics_final.Dispose();
 
 			//
