@@ -156,9 +156,6 @@ namespace DataNetUtil
 		//
 		public string MarkupOut()
 		{
-			string t = string.Empty;
-
-			//
 			System.Xml.XmlDocument d = new System.Xml.XmlDocument();
 			System.Xml.XmlElement e_root = d.CreateElement("ScoreList");
 			if (date.Ticks > 0)
@@ -174,8 +171,7 @@ namespace DataNetUtil
 			d.AppendChild(e_root);
 
 			//
-			t = d.OuterXml;
-			return t;
+			return d.OuterXml;
 		}
 	}
 }
