@@ -15,11 +15,11 @@ namespace DataNetUtil
             p["SourceTable"] = (string)d.GetField("SourceTable");
             p["SourceGuid"] = (string)d.GetField("SourceGuid");
 
-            Packet tp = new Packet();
+            Packet packet_data = new Packet();
             // The embedded packet is parsed on its own under root "Packet", then its fields are
             // imported into p.
-            tp.MarkupIn((string)d.GetField("DataPacket"), "Packet");
-            p.Import(tp);
+            packet_data.MarkupIn((string)d.GetField("DataPacket"), "Packet");
+            p.Import(packet_data);
         }
     }
 }
