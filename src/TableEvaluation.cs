@@ -71,16 +71,16 @@ namespace DataNetUtil
 			// the switch.
 			layout.SubToken("$Result" + n_result.ToString());
 			switch (n_result)
-			{	case 0:
+			{	case (long)MyEvalResult.Unassigned:
 					layout.SubToken("$IsUnassigned");
 					break;
-				case 1:
+				case (long)MyEvalResult.Review:
 					layout.SubToken("$IsReview");
 					break;
-				case 2:
+				case (long)MyEvalResult.Approved:
 					layout.SubToken("$IsApproved");
 					break;
-				case 3:
+				case (long)MyEvalResult.Declined:
 					layout.SubToken("$IsDeclined");
 					break;
 			}
